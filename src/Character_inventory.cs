@@ -196,7 +196,7 @@ public class Character_inventory : MonoBehaviour
         {
             fireextinguisher = true;
             Destroy(fireextinguisher_obj);
-            canpickup = false;
+            caninteractfe = false;
             holder_fireextinguisher.SetActive(true);
             readytohit = true;
 
