@@ -120,8 +120,8 @@ namespace UnityEngine
         {
             if (routine.MoveNext())
             {
-                var wait = routine.Current is WaitForSeconds seconds ? (int)MathF.Ceiling(seconds.seconds / Time.deltaTime - 0.001f) : 1;
-                routines.Add((script, routine, frame + wait));
+                var frames = routine.Current is WaitForSeconds wait ? (int)MathF.Ceiling(wait.seconds / Time.deltaTime - 0.001f) : 1;
+                routines.Add((script, routine, frame + frames));
             }
         }
 
