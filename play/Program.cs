@@ -122,7 +122,7 @@ public static class Program
         var clock = new GameObject("timer");
         var countdown = clock.AddComponent<Timer>();
         countdown.timer = timer = clock.AddComponent<Slider>();
-        countdown.minusconstant = 0.001f;
+        countdown.minusconstant = 0.05f;
         countdown.bedcameralookatholder = cameras.cam_bedroom.gameObject;
         var intro = new GameObject("intro");
         intro.AddComponent<Text_Changer>().textdisplay = intro.AddComponent<TextMesh>();

@@ -82,7 +82,7 @@ public class Character_Movement : MonoBehaviour
                     characteranim_controller.SetBool("still", true);
                 }
         }
-        // Releasing any of the four keys calls endwalk, which clears all four flags.
+        // Releasing any of the four keys calls endwalk, which, once none of them is held, clears all four flags.
         if(Input.GetKeyUp(KeyCode.W))
             {
                 endwalk();
@@ -117,6 +117,10 @@ public class Character_Movement : MonoBehaviour
         
         void endwalk()
         {
+            if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.D))
+            {
+                return;
+            }
             characteranim_controller.SetBool("still", true);
             walkingPressed1 = false;
             walkingPressed2 = false;

@@ -71,7 +71,7 @@ public class Character_inventory : MonoBehaviour
 
     private void Update()
     {
-        minitimer--;
+        minitimer -= Time.deltaTime;
         if (minitimer <= 0)
         {
             minitimer = 0;
@@ -109,12 +109,16 @@ public class Character_inventory : MonoBehaviour
             keyHistory.Add(4);
         }
 
-        // Combination stuff (keyHistory)
+        // Combination stuff (keyHistory), a wrong digit clears it so the code is typed again from its first digit
         if (keyHistory.Count > 0 && keyHistory[0] == finalspawner.pick1)
             {
 
                 correct1 = true;
 
+            }
+            else if (keyHistory.Count > 0)
+            {
+                keyHistory.Clear();
             }
             if (keyHistory.Count > 1 && keyHistory[1] == finalspawner.pick2)
             {
@@ -122,16 +126,28 @@ public class Character_inventory : MonoBehaviour
                 correct2 = true;
 
             }
+            else if (keyHistory.Count > 1)
+            {
+                keyHistory.Clear();
+            }
             if (keyHistory.Count > 2 && keyHistory[2] == finalspawner.pick3)
             {
 
                 correct3 = true;
 
             }
+            else if (keyHistory.Count > 2)
+            {
+                keyHistory.Clear();
+            }
             if (keyHistory.Count > 3 && keyHistory[3] == finalspawner.pick4)
             {
 
                 correct4 = true;
+            }
+            else if (keyHistory.Count > 3)
+            {
+                keyHistory.Clear();
             }
     }
     private void OnTriggerEnter(Collider other)
@@ -140,8 +156,6 @@ public class Character_inventory : MonoBehaviour
         {
             atdoor = true;
         }
-
-        else { atdoor = false; }
 
         if (other.gameObject.tag == "FireExtinguisher")
         {
@@ -229,7 +243,7 @@ public class Character_inventory : MonoBehaviour
             {
                 noteactive = true;
                 Note.SetActive(true);
-                minitimer = 100;
+                minitimer = 2;
                 Destroy(particleholder);
                 sbar.SetActive(true);
             }
@@ -238,7 +252,7 @@ public class Character_inventory : MonoBehaviour
             {
                 noteactive = false;
                 Note.SetActive(false);
-                minitimer = 100;
+                minitimer = 2;
                 sbar.SetActive(false);
             }
         }
@@ -246,6 +260,10 @@ public class Character_inventory : MonoBehaviour
     private void OnTriggerExit(Collider other)
     {
         {
+            if (other.gameObject.tag == "Door")
+            {
+                atdoor = false;
+            }
             canpickup = false;
             Note.SetActive(false);
             sbar.SetActive(false);

@@ -31,7 +31,7 @@ public class Timer : MonoBehaviour
 
             else if (timer.value>0)
             {
-                timer.value -= minusconstant;
+                timer.value -= minusconstant * Time.deltaTime;
             }
         }
 

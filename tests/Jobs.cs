@@ -167,11 +167,12 @@ public class Jobs
     }
 
     [Fact]
-    public void PhoneCodeFailsAfterAWrongDigit()
+    public void PhoneCodeStartsAgainAfterAWrongDigit()
     {
         var code = Code(Room("enter phone", "E"));
-        var wrong = "Alpha" + ((code[0][^1] - '0') % 4 + 1);
-        Assert.DoesNotContain("callwin", Play(code.Prepend(wrong).ToArray()));
+        string Wrong(string digit) => "Alpha" + ((digit[^1] - '0') % 4 + 1);
+        Assert.DoesNotContain("callwin", Play(Wrong(code[0]), code[0], code[1], code[2], Wrong(code[3])));
+        Assert.Contains("scene callwin loaded", Play(code));
     }
 
     [Fact]
