@@ -78,7 +78,6 @@ public class Character_inventory : MonoBehaviour
         }
 
         RandomPicker finalspawner = Phonescriptholder.GetComponent<RandomPicker>();
-        string first = finalspawner.stringfor1;
 
         if (readyforinputs == true && Input.GetKeyDown(finalspawner.pick1.ToString()))
         {
