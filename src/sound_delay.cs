@@ -9,7 +9,7 @@ public class sound_delay : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(ExampleCoroutine());        
+        StartCoroutine(ChairSoundCoroutine());        
     }
 
     // Update is called once per frame
@@ -18,7 +18,7 @@ public class sound_delay : MonoBehaviour
         
     }
 
-    IEnumerator ExampleCoroutine()
+    IEnumerator ChairSoundCoroutine()
     {
         yield return new WaitForSeconds(3);
         chair.Play();
