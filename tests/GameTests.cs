@@ -1,4 +1,4 @@
-// The game's jobs, played through its start as a player types them. The engine stand-in holds static state,
+// The game, played through its start as a player types it. The engine stand-in holds static state,
 // so the tests run one at a time.
 using System;
 using System.IO;
@@ -8,11 +8,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Jobs
+public class GameTests
 {
     private readonly StringWriter output = new StringWriter();
 
-    public Jobs()
+    public GameTests()
     {
         Console.SetOut(output);
         Program.Start();
